@@ -1,0 +1,8 @@
+namespace IrController.Model
+{
+	public class JsonReponse
+	{
+		public string Object { get; set; }
+		public string Warning { get; set; }
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace IrController.Repository.Attributes
+{
+    public sealed class LoadRepositoryAttribute : Attribute
+    {
+        public LoadRepositoryAttribute()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using IrController.DbModel.Db;
+namespace IrController.Repository.Factories
+{
+    public interface IIrControllerContextFactory
+    {
+        IrControllerContext CreateDbContext();
+    }
+}

@@ -1,0 +1,10 @@
+using IrController.Model.User;
+namespace IrController.Repository
+{
+    public interface IUserRepository
+    {
+        LogedUserModel ChangePassword(NewPasswordModel changePassword);
+        LogedUserModel Login(LoginModel loginModel);
+        bool LogOut();
+    }
+}
