@@ -118,7 +118,7 @@ namespace IrController.Repository
             }
         }
 
-        private bool SendCommand(int codeId)
+        public bool SendCommand(int codeId)
         {
             using (IrControllerContext _db = _dbContextFactory.CreateDbContext())
             {
@@ -137,6 +137,7 @@ namespace IrController.Repository
                     codes.SAdress,
                     codes.IrProtocol,
                     REPETITION));
+                request.GetResponse().Dispose();
                 return true;
             }
         }

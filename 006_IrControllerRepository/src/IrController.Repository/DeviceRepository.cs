@@ -38,6 +38,7 @@ namespace IrController.Repository
                 }
                 dbDevice.Name = device.Name;
                 dbDevice.DeviceTemplateId = device.DeviceTemplateId;
+                dbDevice.ArduinoId = device.DeviceArduinoId;
                 context.Codes.RemoveRange(dbDevice.Codes.Where(x => !device.Codes.Any(y => y.Id == x.Id)).ToList());
                 //Add codes
                 context.Codes
@@ -77,7 +78,7 @@ namespace IrController.Repository
                 int totalCodes = 0;
                 try
                 {
-                    totalCodes = context.Devices.First(x => x.Id == id).Codes.Count();
+                    totalCodes = context.Devices.Include(x => x.Codes).First(x => x.Id == id).Codes.Count();
                 }
                 catch (Exception)
                 {
@@ -113,7 +114,8 @@ namespace IrController.Repository
                     DeviceTemplateId = x.DeviceTemplateId,
                     DeviceTemplateName = x.DeviceTemplate.Name,
                     DeviceArduinoId = x.ArduinoId ?? null,
-                    DeviceArduinoName = (x.ArduinoId != null) ? x.Arduino.Name : ""
+                    DeviceArduinoName = (x.ArduinoId != null) ? x.Arduino.Name : "",
+                    Codes = x.Codes.Select(c => new CodeSimpleModel() { Id = c.Id, Name = c.Name }).ToList()
                 }).First(x => x.Id == id);
             }
         }

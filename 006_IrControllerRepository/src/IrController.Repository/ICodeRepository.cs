@@ -7,6 +7,7 @@ namespace IrController.Repository
         bool GetNewCode(string irProtocol, string sAddress, string irCommand);
         bool ManageCode(CodeModel code);
         bool WriteCommand(string com, string add, string irp);
+        bool SendCommand(int codeId);
         List<CodeModel> GetAllCodes();
         CodeModel GetCode(int id);
         List<CodeModel> GetCoddesByDevice(int deviceId);

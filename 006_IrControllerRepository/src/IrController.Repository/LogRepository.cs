@@ -38,7 +38,7 @@ namespace IrController.Repository
                 {
                     Text = x.Text,
                     Created = x.CreatedDateTime,
-                }).TakeLast(MAX_LOG).ToList();
+                }).ToList().TakeLast(MAX_LOG).ToList();
             }
         }
     }

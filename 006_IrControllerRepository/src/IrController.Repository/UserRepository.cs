@@ -57,7 +57,7 @@ namespace IrController.Repository
             using (var context = _dbContextFactory.CreateDbContext())
             {
                 var username = Thread.CurrentPrincipal?.Identity.Name;
-                var hashed = CalculatePassword(changePassword.Password, username);
+                var hashed = CalculatePassword(changePassword.OldPassword, username);
                 var user = context.Users.FirstOrDefault(x => x.Username == username && x.Password == hashed);
                 if (user == null)
                 {

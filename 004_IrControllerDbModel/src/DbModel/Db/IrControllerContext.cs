@@ -22,6 +22,10 @@ namespace IrController.DbModel.Db
 
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
+            modelBuilder.Entity<User>().HasData(
+                new User { Id = new System.Guid("6f1c2d3e-0a4b-4c5d-8e9f-a0b1c2d3e4f5"), Username = "admin", Password = "F7mCKHWotwSqjtpUqdOMvUjF1sYMUOjR0kbd6TdUwzw=", Token = "" }
+                );
+
             modelBuilder.Entity<DeviceCategory>().HasData(
                 new DeviceCategory { Id = 1, CodeString = "switch", Name = "Switch" },
                 new DeviceCategory { Id = 2, CodeString = "brightness", Name = "Brightness" },
@@ -30,9 +34,9 @@ namespace IrController.DbModel.Db
 
             modelBuilder.Entity<DeviceFunction>().HasData(
                 new DeviceFunction { Id = 1, CodeString = "powerOn", Name = "On", DeviceCategoryId = 1, Url = "/Code/SetSwitch?value=1"  },
-                new DeviceFunction { Id = 2, CodeString = "powerOff", Name = "Off", DeviceCategoryId = 1, Url = "/Code/SetSwitch?value=1" },
+                new DeviceFunction { Id = 2, CodeString = "powerOff", Name = "Off", DeviceCategoryId = 1, Url = "/Code/SetSwitch?value=0" },
                 new DeviceFunction { Id = 3, CodeString = "url", Name = "Set Brightness", DeviceCategoryId = 2, Url = "/Code/SetBrightness?value=%s" },
-                new DeviceFunction { Id = 4, CodeString = "url", Name = "Set Color", DeviceCategoryId = 2, Url = "/Code/SetColor?value=%s" }
+                new DeviceFunction { Id = 4, CodeString = "url", Name = "Set Color", DeviceCategoryId = 3, Url = "/Code/SetColor?value=%s" }
                 
                 );
 

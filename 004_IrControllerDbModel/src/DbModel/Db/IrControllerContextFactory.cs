@@ -9,7 +9,11 @@ namespace IrController.DbModel.Db
         public IrControllerContext CreateDbContext(string[] args)
         {
             var optionsBuilder = new DbContextOptionsBuilder<IrControllerContext>();
-            optionsBuilder.UseSqlServer(DefaultConnectionString);
+            var sqlite = System.Environment.GetEnvironmentVariable("IRCONTROLLER_SQLITE");
+            if (string.IsNullOrEmpty(sqlite))
+                optionsBuilder.UseSqlServer(DefaultConnectionString);
+            else
+                optionsBuilder.UseSqlite(sqlite);
             return new IrControllerContext(optionsBuilder.Options);
         }
     }

@@ -3,6 +3,7 @@ using IrController.DbModel.Db.Model;
 using IrController.Model;
 using IrController.Repository.Attributes;
 using IrController.Repository.Factories;
+using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,7 +67,7 @@ namespace IrController.Repository
                 try
                 {
 
-                    count = bd.Arduinos.First(x => x.Id == id).Devices.Count;
+                    count = bd.Arduinos.Include(x => x.Devices).First(x => x.Id == id).Devices.Count;
                 }
                 catch (Exception)
                 {

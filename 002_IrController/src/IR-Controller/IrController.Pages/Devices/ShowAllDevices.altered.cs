@@ -18,6 +18,7 @@ namespace IrController.Pages.Devices
 {
     [Authorize]
     [Route("/Device/ShowAllDevices")]
+    [Route("/")]
     public class ShowAllDevices : ComponentBase
     {
         [Inject] private IJSRuntime JsRuntime { get; set; }
