@@ -9,6 +9,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -42,7 +43,19 @@ namespace IrController.Tests
 
         protected static HttpClient CreateHttpClient() => Server.CreateClient();
 
-        protected static IrControllerApi CreateClient() => new IrControllerApi(Server.CreateClient(), true);
+        protected static IrControllerApi CreateClient() => new IrControllerApi(Server.CreateDefaultClient(new ThreadPoolHandler()), true);
+
+        /// <summary>
+        /// The pages call the client synchronously on the renderer's thread; the in-process server
+        /// must not go on on that thread, as a server over the network doesn't.
+        /// </summary>
+        private class ThreadPoolHandler : DelegatingHandler
+        {
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            {
+                return Task.Run(() => base.SendAsync(request, cancellationToken));
+            }
+        }
 
         /// <summary>
         /// Gives the seeded Arduino the address of a listener on 127.0.0.1; the task ends with the path and query of the first request it gets.

@@ -5,10 +5,12 @@ using IrController.ApiProvider.Controllers;
 using IrController.Services;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.DependencyInjection;
 using System;
 
 var builder = WebApplication.CreateBuilder(args);
+builder.WebHost.UseStaticWebAssets();
 builder.Services.AddRazorPages();
 builder.Services.AddServerSideBlazor();
 builder.Services.AddScoped<IIrControllerApi>(_ => new IrControllerApi(new Uri(builder.Configuration["ApiUrl"])));
