@@ -60,7 +60,7 @@ namespace IrController.Tests
         /// <summary>
         /// Gives the seeded Arduino the address of a listener on 127.0.0.1; the task ends with the path and query of the first request it gets.
         /// </summary>
-        protected static Task<string> ListenAsArduino()
+        protected static async Task<string> ListenAsArduino()
         {
             var port = new TcpListener(IPAddress.Loopback, 0);
             port.Start();
@@ -74,13 +74,16 @@ namespace IrController.Tests
                 context.Arduinos.Single(x => x.Id == 1).Ip = address;
                 context.SaveChanges();
             }
-            return Task.Run(() =>
+            try
             {
-                var request = listener.GetContext();
+                var request = await listener.GetContextAsync().WaitAsync(TimeSpan.FromSeconds(10));
                 request.Response.Close();
-                listener.Stop();
                 return request.Request.Url.PathAndQuery;
-            });
+            }
+            finally
+            {
+                listener.Stop();
+            }
         }
     }
 }
