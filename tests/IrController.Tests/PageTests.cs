@@ -7,6 +7,7 @@ using IrController.Pages.Code;
 using IrController.Pages.Controllers;
 using IrController.Pages.Devices;
 using IrController.Pages.Front;
+using IrController.Model;
 using IrController.Services;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
@@ -76,6 +77,18 @@ namespace IrController.Tests
         }
 
         [Fact]
+        public void EditDevice_WithSelectsUnchanged_SavesTheirFirstEntries()
+        {
+            var page = context.Render<EditDevice>(p => p.Add(x => x.id, 0));
+
+            page.Find("input").Change("Lamp");
+            page.Find("form").Submit();
+
+            Assert.EndsWith("/Device/ShowAllDevices", Location);
+            Assert.Contains(api.Device.GetDevices(), x => x.Name == "Lamp" && x.DeviceTemplateId == 1 && x.DeviceArduinoId == 1);
+        }
+
+        [Fact]
         public void EditMissingCode_TurnsReportedCodeIntoCodeOfDevice()
         {
             api.Code.GetNewCode("SONY", "77", "88");
@@ -88,6 +101,19 @@ namespace IrController.Tests
             Assert.EndsWith("/Code/MissingCodes", Location);
             Assert.Empty(api.Code.GetAllMissingCodes());
             Assert.Contains(api.Code.GetCoddesByDevice(2), x => x.Name == "Volume" && x.IrProtocol == "SONY");
+        }
+
+        [Fact]
+        public void MissingCodeThenCode_WithSelectsUnchanged_SaveTheirFirstEntries()
+        {
+            api.Code.GetNewCode("SONY", "77", "88");
+            context.Render<EditMissingCode>(p => p.Add(x => x.id, api.Code.GetAllMissingCodes().Single().Id)).Find("form").Submit();
+            var code = api.Code.GetAllCodes().Single(x => x.IrProtocol == "SONY");
+            Assert.Equal((1, null), (code.DeviceId, code.FunctionId));
+
+            context.Render<EditCode>(p => p.Add(x => x.id, code.Id)).Find("form").Submit();
+
+            Assert.Equal(1, api.Code.GetCode(code.Id).FunctionId);
         }
 
         [Fact]
@@ -110,6 +136,18 @@ namespace IrController.Tests
             var json = string.Join("\n", app.FindAll(".blazored-modal p").Select(x => x.TextContent));
             Assert.Contains("\"powerOn\": \"http://localhost/api/Code/SetSwitch?value=1&codeId=1\"", json);
             Assert.Contains("\"powerOff\": \"http://localhost/api/Code/SetSwitch?value=0&codeId=2\"", json);
+        }
+
+        [Fact]
+        public void ShowAllDevices_Delete_RemovesDeviceFromList()
+        {
+            api.Device.ManageDevice(new DeviceModel { Name = "Empty", DeviceTemplateId = 1 });
+            context.JSInterop.Setup<bool>("confirm", _ => true).SetResult(true);
+            var page = context.Render<ShowAllDevices>();
+
+            page.FindAll("tr").Single(x => x.TextContent.Contains("Empty")).QuerySelector(".btn-danger").Click();
+
+            Assert.DoesNotContain("Empty", page.Find("tbody").TextContent);
         }
 
         [Fact]

@@ -2,7 +2,10 @@ using IrController.Model;
 using IrController.Model.User;
 using IrController.Repository;
 using IrController.Repository.Factories;
+using System.Collections.Generic;
 using System.Linq;
+using System.Security.Principal;
+using System.Threading;
 using Xunit;
 
 namespace IrController.Tests
@@ -22,6 +25,22 @@ namespace IrController.Tests
             Assert.False(string.IsNullOrWhiteSpace(admin.Token));
             Assert.Equal("admin", admin.Username);
             Assert.Null(wrong.Token);
+            Assert.Null(users.Login(new LoginModel { Username = "", Password = "admin" }).Token);
+        }
+
+        [Fact]
+        public void ChangePassword_SaltsEachHash()
+        {
+            var users = new UserRepository(factory);
+            Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity("admin"), null);
+            string StoredPassword() { using (var context = CreateContext()) { return context.Users.Single().Password; } }
+
+            Assert.NotNull(users.ChangePassword(new NewPasswordModel { OldPassword = "admin", Password = "secret" }).Token);
+            var first = StoredPassword();
+            Assert.NotNull(users.ChangePassword(new NewPasswordModel { OldPassword = "secret", Password = "secret" }).Token);
+
+            Assert.NotEqual(first, StoredPassword());
+            Assert.Equal("admin", users.Login(new LoginModel { Username = "admin", Password = "secret" }).Username);
         }
 
         [Fact]
@@ -53,6 +72,17 @@ namespace IrController.Tests
             var saved = devices.GetDevice(2);
             Assert.Equal("Renamed", saved.Name);
             Assert.Equal(new[] { 3, 4, 5 }, saved.Codes.Select(x => x.Id).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void NewDevice_TakesItsSelectedCodes()
+        {
+            var devices = new DeviceRepository(factory);
+
+            Assert.True(devices.ManageDevice(new DeviceModel { Name = "Lamp", DeviceTemplateId = 2, Codes = new List<CodeSimpleModel> { new CodeSimpleModel { Id = 5 } } }));
+
+            var lamp = devices.GetDevices().Single(x => x.Name == "Lamp");
+            Assert.Equal(new[] { 5 }, devices.GetDevice(lamp.Id).Codes.Select(x => x.Id));
         }
 
         [Fact]

@@ -267,11 +267,13 @@ namespace IrController.Repository
                 newCodes.DeviceId = code.DeviceId;
                 newCodes.DeviceFunctionId = code.FunctionId;
                 _db.Codes.Add(newCodes);
+                using var transaction = _db.Database.BeginTransaction();
                 try
                 {
                     _db.SaveChanges();
                     _db.MissingCodes.Remove(_db.MissingCodes.First(x => x.Id == code.Id));
                     _db.SaveChanges();
+                    transaction.Commit();
                     return true;
                 }
                 catch (Exception)

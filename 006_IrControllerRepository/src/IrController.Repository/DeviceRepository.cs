@@ -41,9 +41,9 @@ namespace IrController.Repository
                 dbDevice.ArduinoId = device.DeviceArduinoId;
                 context.Codes.RemoveRange(dbDevice.Codes.Where(x => !device.Codes.Any(y => y.Id == x.Id)).ToList());
                 //Add codes
-                context.Codes
-                    .Where(x => device.Codes.Any(y => y.Id == x.Id))
-                    .ForEachAsync(c => c.DeviceId = device.Id);
+                codes
+                    .Where(x => device.Codes?.Any(y => y.Id == x.Id) == true)
+                    .ToList().ForEach(c => c.Device = dbDevice);
                 try
                 {
                     context.SaveChanges();
@@ -80,7 +80,7 @@ namespace IrController.Repository
                 {
                     totalCodes = context.Devices.Include(x => x.Codes).First(x => x.Id == id).Codes.Count();
                 }
-                catch (Exception)
+                catch (InvalidOperationException)
                 {
                     return "Device not found!";
                 }

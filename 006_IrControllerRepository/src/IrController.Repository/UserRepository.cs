@@ -20,11 +20,10 @@ namespace IrController.Repository
         }
         public LogedUserModel Login(LoginModel loginModel)
         {
-            string hashed;
             using (var context = _dbContextFactory.CreateDbContext())
             {
-                hashed = CalculatePassword(loginModel.Password, loginModel.Username);
-                var user = context.Users.FirstOrDefault(x => x.Username == loginModel.Username && x.Password == hashed);
+                var user = context.Users.Where(x => x.Username == loginModel.Username).AsEnumerable()
+                    .FirstOrDefault(x => x.Password == CalculatePassword(loginModel.Password, x.Username, x.Password));
                 if (user == null)
                 {
                     return new LogedUserModel();
@@ -57,8 +56,8 @@ namespace IrController.Repository
             using (var context = _dbContextFactory.CreateDbContext())
             {
                 var username = Thread.CurrentPrincipal?.Identity.Name;
-                var hashed = CalculatePassword(changePassword.OldPassword, username);
-                var user = context.Users.FirstOrDefault(x => x.Username == username && x.Password == hashed);
+                var user = context.Users.Where(x => x.Username == username).AsEnumerable()
+                    .FirstOrDefault(x => x.Password == CalculatePassword(changePassword.OldPassword, username, x.Password));
                 if (user == null)
                 {
                     return new LogedUserModel();
@@ -73,9 +72,14 @@ namespace IrController.Repository
                 };
             }
         }
-        private string CalculatePassword(string password, string username)
+        /// <summary>
+        /// A new password gets a random salt, kept before the hash as "salt.hash"; a stored password is checked with its own salt,
+        /// or, stored as a bare hash, with the zero salt that such hashes were made with.
+        /// </summary>
+        private string CalculatePassword(string password, string username, string stored = null)
         {
-            byte[] salt = new byte[(128 / username.Count())];
+            var parts = stored?.Split('.');
+            byte[] salt = parts == null ? RandomNumberGenerator.GetBytes(16) : parts.Length > 1 ? Convert.FromBase64String(parts[0]) : new byte[(128 / username.Count())];
             string hashed = Convert.ToBase64String(KeyDerivation.Pbkdf2(
                 password: password,
                 salt: salt,
@@ -83,7 +87,7 @@ namespace IrController.Repository
                 iterationCount: 10000,
                 numBytesRequested: 256 / 8)
             );
-            return hashed;
+            return parts?.Length == 1 ? hashed : Convert.ToBase64String(salt) + "." + hashed;
         }
 
         private string CalculateToken()

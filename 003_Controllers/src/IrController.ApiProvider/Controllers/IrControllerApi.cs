@@ -90,7 +90,16 @@ namespace IrController.ApiProvider.Controllers
             var result = new HttpOperationResponse<T> { Request = request, Response = response };
             if (!string.IsNullOrEmpty(content))
             {
-                result.Body = SafeJsonConvert.DeserializeObject<T>(content);
+                try
+                {
+                    result.Body = SafeJsonConvert.DeserializeObject<T>(content);
+                }
+                catch (Newtonsoft.Json.JsonException)
+                {
+                    request.Dispose();
+                    response.Dispose();
+                    throw;
+                }
             }
             return result;
         }

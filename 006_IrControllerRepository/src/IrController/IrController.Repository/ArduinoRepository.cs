@@ -69,7 +69,7 @@ namespace IrController.Repository
 
                     count = bd.Arduinos.Include(x => x.Devices).First(x => x.Id == id).Devices.Count;
                 }
-                catch (Exception)
+                catch (InvalidOperationException)
                 {
                     return "Arduino not found!";
                 }

@@ -156,6 +156,7 @@ namespace IrController.Pages.Devices
             {
                 await JsRuntime.InvokeAsync<bool>("confirm", StringConstant.REMOVED);
             }
+            devices = api.Device.GetDevices().ToList();
         }
 
         private void GenerateDevice(int id)

@@ -134,6 +134,8 @@ namespace IrController.Pages.Code
             }
 
             devices = api.Device.GetDevices().ToList();
+            // The select shows the first device where the code has none yet
+            code.DeviceId = code.DeviceId > 0 ? code.DeviceId : devices.FirstOrDefault()?.Id ?? 0;
            
         }
 

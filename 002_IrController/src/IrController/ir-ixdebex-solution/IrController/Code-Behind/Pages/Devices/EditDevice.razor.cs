@@ -138,6 +138,9 @@ namespace IrController.Pages.Devices
             
             templates = api.Device.GetDeviceTemplates().ToList();
             arduinos = api.Arduino.GetSimpleArduinos().ToList();
+            // The selects show the first entry where the device has none yet
+            device.DeviceTemplateId = device.DeviceTemplateId > 0 ? device.DeviceTemplateId : templates.FirstOrDefault()?.Id ?? 0;
+            device.DeviceArduinoId ??= arduinos.FirstOrDefault()?.Id;
         }
 
         private async void HandleValidSubmit()
