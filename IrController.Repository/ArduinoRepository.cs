@@ -20,22 +20,22 @@ namespace IrController.Repository
         }
         public bool ManageArduino(ArduinoModel arduino)
         {
-            using (IrControllerContext bc = _dbContextFactory.CreateDbContext())
+            using (IrControllerContext context = _dbContextFactory.CreateDbContext())
             {
-                Arduino a = new Arduino(); ;
+                Arduino dbArduino = new Arduino();
                 if (arduino.Id < 1)
                 {
-                    bc.Arduinos.Add(a);
+                    context.Arduinos.Add(dbArduino);
                 }
                 else
                 {
-                    a = bc.Arduinos.First(x => x.Id == arduino.Id);
+                    dbArduino = context.Arduinos.First(x => x.Id == arduino.Id);
                 }
-                a.Name = arduino.Name;
-                a.Ip = arduino.Ip;
+                dbArduino.Name = arduino.Name;
+                dbArduino.Ip = arduino.Ip;
                 try
                 {
-                    bc.SaveChanges();
+                    context.SaveChanges();
                     return true;
                 }
                 catch (Exception)
@@ -47,27 +47,27 @@ namespace IrController.Repository
 
         public List<ArduinoModel> GetArduinos()
         {
-            using (IrControllerContext bd = _dbContextFactory.CreateDbContext())
+            using (IrControllerContext context = _dbContextFactory.CreateDbContext())
             {
-                return bd.Arduinos.Select(x => new ArduinoModel
+                return context.Arduinos.Select(x => new ArduinoModel
                 {
                     Id = x.Id,
                     Name = x.Name,
                     Ip = x.Ip,
                     DevicesCount = x.Devices.Count()
                 }).ToList();
-            }; ;
+            }
         }
 
         public string RemoveArduino(int id)
         {
-            using (IrControllerContext bd = _dbContextFactory.CreateDbContext())
+            using (IrControllerContext context = _dbContextFactory.CreateDbContext())
             {
                 int count = 0;
                 try
                 {
 
-                    count = bd.Arduinos.Include(x => x.Devices).First(x => x.Id == id).Devices.Count;
+                    count = context.Arduinos.Include(x => x.Devices).First(x => x.Id == id).Devices.Count;
                 }
                 catch (InvalidOperationException)
                 {
@@ -77,8 +77,8 @@ namespace IrController.Repository
                     return "Arduino contain Devices, please remove codes first";
                 try
                 {
-                    bd.Arduinos.Remove(bd.Arduinos.First(x => x.Id == id));
-                    bd.SaveChanges();
+                    context.Arduinos.Remove(context.Arduinos.First(x => x.Id == id));
+                    context.SaveChanges();
                 }
                 catch (Exception ex)
                 {
@@ -91,9 +91,9 @@ namespace IrController.Repository
 
         public ArduinoModel GetArduino(int id)
         {
-            using (IrControllerContext bd = _dbContextFactory.CreateDbContext())
+            using (IrControllerContext context = _dbContextFactory.CreateDbContext())
             {
-                return bd.Arduinos
+                return context.Arduinos
                     .Select(x => new ArduinoModel
                     {
                         Id = x.Id,
@@ -106,9 +106,9 @@ namespace IrController.Repository
 
         public List<ArduinoSimple> GetSimpleArduinos()
         {
-            using (IrControllerContext bd = _dbContextFactory.CreateDbContext())
+            using (IrControllerContext context = _dbContextFactory.CreateDbContext())
             {
-                return bd.Arduinos
+                return context.Arduinos
                     .Select(x => new ArduinoSimple
                     {
                         Id = x.Id,

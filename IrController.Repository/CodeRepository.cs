@@ -27,10 +27,10 @@ namespace IrController.Repository
         {
             using (IrControllerContext _db = _dbContextFactory.CreateDbContext())
             {
-                var newCodes = _db.MissingCodes.FirstOrDefault(x => x.IrProtocol == irProtocol && x.SAddress == sAddress && x.IrCommand == irCommand);
-                if (newCodes != null)
+                var missingCode = _db.MissingCodes.FirstOrDefault(x => x.IrProtocol == irProtocol && x.SAddress == sAddress && x.IrCommand == irCommand);
+                if (missingCode != null)
                 {
-                    newCodes.DateTimeCreated = System.DateTime.Now;
+                    missingCode.DateTimeCreated = System.DateTime.Now;
                 }
                 else
                 {
@@ -59,21 +59,21 @@ namespace IrController.Repository
         {
             using (IrControllerContext _db = _dbContextFactory.CreateDbContext())
             {
-                Code newCodes = new Code();
+                Code dbCode = new Code();
                 if (code.Id > 0)
                 {
-                    newCodes = _db.Codes.First(x => x.Id == code.Id);
+                    dbCode = _db.Codes.First(x => x.Id == code.Id);
                 }
-                newCodes.Name = code.Name;
-                newCodes.IrProtocol = code.IrProtocol;
-                newCodes.SAddress = code.Saddress;
-                newCodes.IrCommand = code.IrCommand;
-                newCodes.DeviceId = code.DeviceId;
-                newCodes.DeviceFunctionId = code.FunctionId;       
+                dbCode.Name = code.Name;
+                dbCode.IrProtocol = code.IrProtocol;
+                dbCode.SAddress = code.Saddress;
+                dbCode.IrCommand = code.IrCommand;
+                dbCode.DeviceId = code.DeviceId;
+                dbCode.DeviceFunctionId = code.FunctionId;       
                 CleanMissingCode(_db, code); 
                 if (code.Id < 1)
                 {
-                    _db.Codes.Add(newCodes);
+                    _db.Codes.Add(dbCode);
                 }
                 try
                 {
@@ -98,8 +98,8 @@ namespace IrController.Repository
         {
             using (IrControllerContext _db = _dbContextFactory.CreateDbContext())
             {
-                var newCodes = _db.MissingCodes.FirstOrDefault(x => x.IrProtocol == irp && x.SAddress == add && x.IrCommand == com);
-                if (newCodes == null)
+                var missingCode = _db.MissingCodes.FirstOrDefault(x => x.IrProtocol == irp && x.SAddress == add && x.IrCommand == com);
+                if (missingCode == null)
                 {
                     _db.MissingCodes.Add(new MissingCode()
                     {
@@ -111,7 +111,7 @@ namespace IrController.Repository
                 }
                 else
                 {
-                    newCodes.DateTimeCreated = DateTime.Now;
+                    missingCode.DateTimeCreated = DateTime.Now;
                 }
                 _db.SaveChanges();
                 return true;
@@ -122,7 +122,7 @@ namespace IrController.Repository
         {
             using (IrControllerContext _db = _dbContextFactory.CreateDbContext())
             {
-                var codes = _db.Codes.Where(x => x.Id == codeId)
+                var code = _db.Codes.Where(x => x.Id == codeId)
                     .Select(x => new SendModel()
                     {
                         Ip = x.Device.Arduino.Ip,
@@ -132,10 +132,10 @@ namespace IrController.Repository
 
                     }).First();
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(string.Format("http://{0}/run?com:{1}&add:{2}&code:{3}&rep={4}",
-                    codes.Ip,
-                    codes.Command,
-                    codes.SAdress,
-                    codes.IrProtocol,
+                    code.Ip,
+                    code.Command,
+                    code.SAdress,
+                    code.IrProtocol,
                     REPETITION));
                 request.GetResponse().Dispose();
                 return true;
@@ -189,8 +189,8 @@ namespace IrController.Repository
             using (IrControllerContext _db = _dbContextFactory.CreateDbContext())
             {
                 var device = _db.Devices.First(x => x.Id == deviceId);
-                int deviceCategoryId = device.DeviceTemplateId;
-                return _db.Device_Templates_x_Functions.Where(x => x.DeviceTemplateId == deviceCategoryId).Select(x => new DeviceFunctionModel()
+                int deviceTemplateId = device.DeviceTemplateId;
+                return _db.Device_Templates_x_Functions.Where(x => x.DeviceTemplateId == deviceTemplateId).Select(x => new DeviceFunctionModel()
                 {
                     Id = x.DeviceFunction.Id,
                     Name = x.DeviceFunction.Name
@@ -259,14 +259,14 @@ namespace IrController.Repository
         {
             using (IrControllerContext _db = _dbContextFactory.CreateDbContext())
             {
-                Code newCodes = new Code();
-                newCodes.Name = code.Name;
-                newCodes.IrProtocol = code.IrProtocol;
-                newCodes.SAddress = code.Saddress;
-                newCodes.IrCommand = code.IrCommand;
-                newCodes.DeviceId = code.DeviceId;
-                newCodes.DeviceFunctionId = code.FunctionId;
-                _db.Codes.Add(newCodes);
+                Code newCode = new Code();
+                newCode.Name = code.Name;
+                newCode.IrProtocol = code.IrProtocol;
+                newCode.SAddress = code.Saddress;
+                newCode.IrCommand = code.IrCommand;
+                newCode.DeviceId = code.DeviceId;
+                newCode.DeviceFunctionId = code.FunctionId;
+                _db.Codes.Add(newCode);
                 using var transaction = _db.Database.BeginTransaction();
                 try
                 {

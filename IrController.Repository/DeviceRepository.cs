@@ -65,7 +65,7 @@ namespace IrController.Repository
                     Name = x.Name,
                     DeviceTemplateId = x.DeviceTemplateId,
                     DeviceTemplateName = x.DeviceTemplate.Name,
-                    DeviceArduinoId = x.ArduinoId ?? null,
+                    DeviceArduinoId = x.ArduinoId,
                     DeviceArduinoName = (x.ArduinoId != null) ? x.Arduino.Name : "",
                     CodesSum = x.Codes.Count(),
                 }).ToList();
@@ -113,7 +113,7 @@ namespace IrController.Repository
                     Name = x.Name,
                     DeviceTemplateId = x.DeviceTemplateId,
                     DeviceTemplateName = x.DeviceTemplate.Name,
-                    DeviceArduinoId = x.ArduinoId ?? null,
+                    DeviceArduinoId = x.ArduinoId,
                     DeviceArduinoName = (x.ArduinoId != null) ? x.Arduino.Name : "",
                     Codes = x.Codes.Select(c => new CodeSimpleModel() { Id = c.Id, Name = c.Name }).ToList()
                 }).First(x => x.Id == id);
@@ -142,7 +142,6 @@ namespace IrController.Repository
                     AccessoryString = x.DeviceTemplate.Accessory,
                     Service = x.DeviceTemplate.Service
                 }).First();
-                var deviceId = context.Devices.First(x => x.Id == id).DeviceTemplateId;
                 var codeQuery = context.Codes.Where(x => x.DeviceId == id && x.DeviceFunctionId != null).Select(x =>
                    new
                    {
@@ -151,23 +150,23 @@ namespace IrController.Repository
                        Url = x.DeviceFunction.Url,
                        Id = x.Id,
                    }).ToList();
-                foreach (var device in codeQuery)
+                foreach (var code in codeQuery)
                 {
                     var accesoryProperty = rgbAccesory.GetType()
-                        .GetProperty(device.CategoryName);
+                        .GetProperty(code.CategoryName);
                     if (accesoryProperty.GetValue(rgbAccesory, null) == null)
                     {
                         var createdObj = Activator
-                            .CreateInstance(Type.GetType(accesoryProperty.PropertyType.FullName),
-                            apiUrl + "api/Code/GetStatus?codeId=" + device.Id);
+                            .CreateInstance(accesoryProperty.PropertyType,
+                            apiUrl + "api/Code/GetStatus?codeId=" + code.Id);
                         accesoryProperty
                             .SetValue(rgbAccesory, createdObj, null);
                     }
-                    var statusList = accesoryProperty.GetValue(rgbAccesory, null);
+                    var category = accesoryProperty.GetValue(rgbAccesory, null);
                     accesoryProperty = accesoryProperty.GetValue(rgbAccesory, null).GetType()
-                         .GetProperty(device.FunctionName);
+                         .GetProperty(code.FunctionName);
                     accesoryProperty
-                        .SetValue(statusList, apiUrl + "api" + device.Url + "&codeId=" + device.Id, null);
+                        .SetValue(category, apiUrl + "api" + code.Url + "&codeId=" + code.Id, null);
                 }
                 if (rgbAccesory.Switch == null)
                 {

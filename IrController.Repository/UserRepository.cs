@@ -97,9 +97,9 @@ namespace IrController.Repository
             {
                 random.GetBytes(bytes);
             }
-            var hashstring = new SHA256Managed();
-            var hash = hashstring.ComputeHash(bytes);
-            hashstring.Dispose();
+            var sha256 = new SHA256Managed();
+            var hash = sha256.ComputeHash(bytes);
+            sha256.Dispose();
             var token = Convert.ToBase64String(hash);
             return token;
         }
