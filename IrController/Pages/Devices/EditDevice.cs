@@ -21,17 +21,17 @@ namespace IrController.Pages.Devices
         [Parameter]
         public int id { get; set; }
 
-        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            __builder.OpenComponent<ContentMain>(0);
-            __builder.AddAttribute(1, "ChildContent", (RenderFragment)(main =>
+            builder.OpenComponent<ContentMain>(0);
+            builder.AddAttribute(1, "ChildContent", (RenderFragment)(main =>
             {
                 main.OpenComponent<Card>(2);
                 main.AddAttribute(3, "Title", (RenderFragment)RenderTitle);
                 main.AddAttribute(10, "Body", (RenderFragment)RenderBody);
                 main.CloseComponent();
             }));
-            __builder.CloseComponent();
+            builder.CloseComponent();
         }
 
         private void RenderTitle(RenderTreeBuilder title)
@@ -65,9 +65,9 @@ namespace IrController.Pages.Devices
             body.AddMarkupContent(17, "\r\n            ");
 
             body.OpenComponent<EditForm>(18);
-            body.AddAttribute(19, "Model", (object)device);
+            body.AddAttribute(19, "Model", device);
             body.AddAttribute(20, "OnValidSubmit", EventCallback.Factory.Create<EditContext>(this, HandleValidSubmit));
-            body.AddAttribute(21, "ChildContent", (RenderFragment<EditContext>)(context => (RenderFragment)RenderFormFields));
+            body.AddAttribute(21, "ChildContent", (RenderFragment<EditContext>)(context => RenderFormFields));
             body.CloseComponent();
         }
 

@@ -8,7 +8,7 @@ namespace IrController.Pages.Front
     [Authorize]
     public class RedirectToLogin : ComponentBase
     {
-        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
         }
 
