@@ -8,12 +8,11 @@ namespace ApiNamespaceGenerator
         static void Main(string[] args)
         {
             string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..\\") + "\\Controllers";
-            string apiClientFile = folder + "\\IrControllerApi.cs";
             string modelFolder = folder + "\\Models";
 
-            foreach (string t in Directory.EnumerateFiles(folder, "*.cs"))
+            foreach (string file in Directory.EnumerateFiles(folder, "*.cs"))
             {
-                var content = File.ReadAllText(t);
+                var content = File.ReadAllText(file);
                 
                 content =
                     content.Replace("using Models;", "").Replace("IrController.Model", "IrController.ApiProvider.Controllers").Replace("AAAIIIIIAAA", ".")
@@ -21,7 +20,7 @@ namespace ApiNamespaceGenerator
                         .Replace("public ServiceClientCredentials Credentials { get; private set; }", 
                         "public ServiceClientCredentials Credentials { get; set; }");
                 
-                File.WriteAllText(t,content);
+                File.WriteAllText(file,content);
             }
 
             // clean after

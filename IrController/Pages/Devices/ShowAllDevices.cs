@@ -129,7 +129,7 @@ namespace IrController.Pages.Devices
                 cell.OpenElement(6, "a");
                 cell.AddAttribute(7, "style", "color:whitesmoke");
                 cell.AddAttribute(8, "class", "btn btn-danger");
-                cell.AddAttribute(9, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, (Func<MouseEventArgs, Task>)(e => DeleteDevice(device.Id))));
+                cell.AddAttribute(9, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, e => DeleteDevice(device.Id)));
                 cell.AddContent(10, "Delete");
                 cell.CloseElement();
             });

@@ -52,10 +52,10 @@ namespace IrController.Pages.Devices
                         body.AddMarkupContent(5, "<button type=\"button\" class=\"close\" data-dismiss=\"alert\" aria-label=\"Close\"><span aria-hidden=\"true\">&times;</span></button>");
                         body.CloseElement();
                         body.OpenElement(6, "div");
-                        foreach (string aValue in result.Object.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                        foreach (string line in result.Object.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
                         {
                             body.OpenElement(7, "p");
-                            body.AddContent(8, aValue);
+                            body.AddContent(8, line);
                             body.CloseElement();
                         }
                         body.CloseElement();
@@ -80,8 +80,8 @@ namespace IrController.Pages.Devices
                 {
                     error = "visible";
                 }
-                dynamic a = JsonConvert.DeserializeObject(result.Object);
-                result.Object = JsonConvert.SerializeObject(a, Formatting.Indented);
+                dynamic accessory = JsonConvert.DeserializeObject(result.Object);
+                result.Object = JsonConvert.SerializeObject(accessory, Formatting.Indented);
             }
         }
     }
